@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using modelplugin.Share;
+using static modelplugin.Share;
 using UnityEngine;
 using SimpleJSON;
 
