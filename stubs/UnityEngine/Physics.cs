@@ -27,9 +27,12 @@ namespace UnityEngine
             set { transform.position = value; }
         }
 
+        internal Vector3 force;
+
+        /// <summary>Applied at the next fixed step, as the engine does.</summary>
         public void AddForce(Vector3 force)
         {
-            velocity = velocity + force * (Time.fixedDeltaTime / mass);
+            this.force = this.force + force;
         }
 
         public void AddForceAtPosition(Vector3 force, Vector3 position)
@@ -99,11 +102,13 @@ namespace UnityEngine
             else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
         }
 
-        /// <summary>One fixed step: each body moves by its velocity and loses its drag's share.</summary>
+        /// <summary>One fixed step: forces change velocities, each body moves by its velocity and loses its drag's share.</summary>
         internal static void Integrate()
         {
             foreach (Rigidbody body in Engine.Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
             {
+                body.velocity = body.velocity + body.force * (Time.fixedDeltaTime / body.mass);
+                body.force = Vector3.zero;
                 body.position = body.position + body.velocity * Time.fixedDeltaTime;
                 body.velocity = body.velocity * System.Math.Max(0f, 1f - body.drag * Time.fixedDeltaTime);
             }
