@@ -44,7 +44,7 @@ namespace Example
             menu.StartMenu = start;
 
             // Campaign chooser
-            GameObject chooser = Make.Obj("GameModeChooser", root);
+            GameObject chooser = Make.Obj("GameModeChooser", root, 0, 0, false);
             GameObject scroll = Make.Obj("ScrollView", chooser);
             scroll.AddComponent<UIScrollView>();
             Make.Obj("Grid", scroll).AddComponent<UICenterOnChild>();
@@ -57,7 +57,7 @@ namespace Example
             menu.GameModeChooser = chooser;
 
             // Level chooser
-            GameObject levels = Make.Obj("LevelChooser", root);
+            GameObject levels = Make.Obj("LevelChooser", root, 0, 0, false);
             GameObject panel = Make.Obj("Panel", levels);
             Make.Button("Back", panel, m, "CickSelectLevel");
             Make.Obj("Grid", panel);
@@ -66,7 +66,7 @@ namespace Example
             menu.LevelChooser = levels;
 
             // One player
-            GameObject one = Make.Obj("OnePlayerSelect", root);
+            GameObject one = Make.Obj("OnePlayerSelect", root, 0, 0, false);
             GameObject cont = Make.Button("Continue", one, m, "ClickContinue");
             Make.Label("Level", cont);
             t.continue1playermode = Make.Label("Caption", cont);
@@ -77,10 +77,10 @@ namespace Example
             Make.Button("Back", one, m, "callStartMenu");
             t.title1playermode = Make.Label("Title", one);
             menu.OnePlayerSelect = one;
-            menu.TwoPlayerSelect = Make.Obj("TwoPlayerSelect", root);
+            menu.TwoPlayerSelect = Make.Obj("TwoPlayerSelect", root, 0, 0, false);
 
             // Versus set-up
-            GameObject versus = Make.Obj("TwoPlayersVersus", root);
+            GameObject versus = Make.Obj("TwoPlayersVersus", root, 0, 0, false);
             GameObject sliders = Make.Obj("Sliders", versus);
             string[] names = { "Costume1", "Left1", "Right1", "Costume2", "Left2", "Right2", "Arena" };
             string[] fns = { "Stick1", "Left1", "Right1", "Stick2", "Left2", "Right2", "Arena" };
@@ -106,7 +106,7 @@ namespace Example
             menu.TwoPlayersVersus = versus;
 
             // Options
-            GameObject options = Make.Obj("OptionsSelect", root);
+            GameObject options = Make.Obj("OptionsSelect", root, 0, 0, false);
             GameObject opanel = Make.Obj("Panel", options);
             t.titleoption = Make.Label("Title", opanel);
             Make.Button("Reset", opanel, m, "Reset");
@@ -137,7 +137,7 @@ namespace Example
             menu.OptionsSelect = options;
 
             // Boosters
-            GameObject boosters = Make.Obj("BoosterSelect", root);
+            GameObject boosters = Make.Obj("BoosterSelect", root, 0, 0, false);
             GameObject bpanel = Make.Obj("Panel", boosters);
             t.titlebosster = Make.Label("Title", bpanel);
             Make.Label("Label", Make.Obj("Gold", bpanel));
@@ -166,7 +166,7 @@ namespace Example
             menu.BoosterSelect = boosters;
 
             // Exit
-            GameObject exit = Make.Obj("ExitSelect", root);
+            GameObject exit = Make.Obj("ExitSelect", root, 0, 0, false);
             t.titlecomfirmexit = Make.Label("Title", exit);
             t.contentcomfirmexit = Make.Label("Desc", exit);
             Make.Button("Yes", exit, m, "confirmExit");
