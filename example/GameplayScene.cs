@@ -70,7 +70,7 @@ namespace Example
 
             GameObject music = Make.Obj("MusicBox");
             music.AddComponent<AudioSource>();
-            music.AddComponent<MusicBox>().track = new[] { Clip("Track1", 60), Clip("Track2", 60), Clip("Track3", 60) };
+            music.AddComponent<MusicBox>().track = new[] { Clip("Track1", 10), Clip("Track2", 10), Clip("Track3", 10) };
             Make.Obj("FPS").AddComponent<FPSComponent>();
             Make.Obj("Camera").AddComponent<DrawGridLine>();
 

@@ -30,6 +30,29 @@ public class Game : IDisposable
         return commands.SelectMany(Example.Host.Execute).ToList();
     }
 
+    /// <summary>The fight MenuGame would open: a level (mode, map), endless (loadMode 1) or versus (loadMode 2).</summary>
+    public GameplayControl Fight(int loadMode, int mode = 0, int map = 0, bool tutorial = false)
+    {
+        GameData data = Get<GameData>();
+        data.loadMode = loadMode;
+        data.OpenModeIndex = mode;
+        data.OpenMapIndex = map;
+        Get<GameOptions>().isOpenTut = tutorial;
+        AutoFade.LoadLevel("Gameplay", 0.5f, 0, Color.clear);
+        Do("wait 0.6");
+        return GameplayControl.instance;
+    }
+
+    public StickMan Fighter(int n)
+    {
+        return GameplayControl.instance.fighters[n];
+    }
+
+    public int Count(string name)
+    {
+        return Engine.Objects().Count(o => o.name == name && o.activeInHierarchy);
+    }
+
     public GameObject Find(string path)
     {
         return Engine.FindPath(path, false);

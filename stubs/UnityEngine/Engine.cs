@@ -79,11 +79,11 @@ namespace UnityEngine
             return objects.Where(g => !g.destroyed && !g.isPrefab);
         }
 
-        /// <summary>An object by name, or a path whose first name is any object and the rest its children (by name or index).</summary>
+        /// <summary>An object by name (roots first), or a path whose first name is any object and the rest its children (by name or index).</summary>
         public static GameObject FindPath(string path, bool includeInactive)
         {
             string[] names = path.Split('/');
-            foreach (GameObject go in Objects().ToList())
+            foreach (GameObject go in Objects().OrderBy(g => g.transform.parent != null).ToList())
             {
                 if (go.name != names[0]) continue;
                 Transform t = go.transform;
