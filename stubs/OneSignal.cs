@@ -7,13 +7,10 @@ public class OneSignal
 {
     public enum LOG_LEVEL { NONE, FATAL, ERROR, WARN, INFO, DEBUG, VERBOSE }
 
-    static Action<OSNotificationOpenedResult> opened;
-
     public static OneSignal StartInit(string appId) { return new OneSignal(); }
 
     public OneSignal HandleNotificationOpened(Action<OSNotificationOpenedResult> handler)
     {
-        opened = handler;
         return this;
     }
 

@@ -117,8 +117,6 @@ public class StartTests
         Assert.Equal("a\\\"b\\n", JSONNode.Escape("a\"b\n"));
         Assert.Equal("{\"s\":\"x\\\"y\"}", JSON.Parse("{\"s\": \"x\\\"y\"}").ToString());
         Assert.Equal("[ \"1\", \"2\" ]", JSON.Parse("[1,2]").ToString());
-        node["missing"]["k"] = JSON.Parse("[3]");
-        Assert.Equal(3, node["missing"]["k"][0].AsInt);
         var stream = new MemoryStream();
         JSON.Parse("[\"v\"]").Serialize(new BinaryWriter(stream));
         Assert.Equal(new byte[] { (byte)JSONBinaryTag.Array, 1, 0, 0, 0, (byte)JSONBinaryTag.Value, 1, (byte)'v' }, stream.ToArray());

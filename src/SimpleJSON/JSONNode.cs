@@ -365,7 +365,6 @@ namespace SimpleJSON
 
 		public override string Value {
 			get { return m_Data; }
-			set { m_Data = value ?? ""; }
 		}
 
 		public override string ToString()
@@ -387,21 +386,17 @@ namespace SimpleJSON
 	// End of JSONData
 
 	/// <summary>
-	/// Stands in for a missing key or index. Reading gives an empty node (Value "", AsInt 0,
-	/// AsArray an empty array that is not attached). The first write through it creates the real
-	/// node and attaches it to the parent, under the key or appended when there is none; later
-	/// access goes to that node.
+	/// Stands in for a missing key or index: it reads as an empty node (Value "", AsInt 0, Count 0,
+	/// AsArray an empty array that is not attached), and so does any key or index read from it.
 	/// </summary>
 	public class JSONLazyCreator : JSONNode
 	{
 		private JSONNode m_Node;
 		private string m_Key;
-		private JSONNode m_Made;
 
 		public JSONLazyCreator(JSONNode aNode)
 		{
 			m_Node = aNode;
-			m_Key = null;
 		}
 
 		public JSONLazyCreator(JSONNode aNode, string aKey)
@@ -410,70 +405,16 @@ namespace SimpleJSON
 			m_Key = aKey;
 		}
 
-		private JSONNode Make(JSONNode aNew)
-		{
-			if (m_Made == null)
-			{
-				m_Made = aNew;
-				if (m_Key == null)
-					m_Node.Add("", aNew);
-				else
-					m_Node.Add(m_Key, aNew);
-			}
-			return m_Made;
-		}
-
 		public override JSONNode this[string aKey] {
-			get {
-				if (m_Made != null)
-					return m_Made[aKey];
-				return new JSONLazyCreator(this, aKey);
-			}
-			set { Make(new JSONClass())[aKey] = value; }
+			get { return new JSONLazyCreator(this, aKey); }
 		}
 
 		public override JSONNode this[int aIndex] {
-			get {
-				if (m_Made != null)
-					return m_Made[aIndex];
-				return new JSONLazyCreator(this);
-			}
-			set { Make(new JSONArray())[aIndex] = value; }
-		}
-
-		public override void Add(string aKey, JSONNode aItem)
-		{
-			if (string.IsNullOrEmpty(aKey))
-				Make(new JSONArray()).Add(aKey, aItem);
-			else
-				Make(new JSONClass()).Add(aKey, aItem);
-		}
-
-		public override string Value {
-			get { return m_Made != null ? m_Made.Value : ""; }
-			set { Make(new JSONData(value)).Value = value; }
-		}
-
-		public override int Count {
-			get { return m_Made != null ? m_Made.Count : 0; }
+			get { return new JSONLazyCreator(this); }
 		}
 
 		public override JSONArray AsArray {
-			get {
-				if (m_Made != null)
-					return m_Made.AsArray;
-				return new JSONArray();
-			}
-		}
-
-		public override string ToString()
-		{
-			return m_Made != null ? m_Made.ToString() : "";
-		}
-
-		public override string ToString(string aPrefix)
-		{
-			return m_Made != null ? m_Made.ToString(aPrefix) : "";
+			get { return new JSONArray(); }
 		}
 	}
 	// End of JSONLazyCreator

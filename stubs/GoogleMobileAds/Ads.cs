@@ -18,17 +18,13 @@ namespace GoogleMobileAds.Api
         public static readonly AdSize Banner = new AdSize();
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message;
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
     public class BannerView
     {
         public event EventHandler<EventArgs> OnAdLoaded;
-        bool visible = true;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 
@@ -37,8 +33,8 @@ namespace GoogleMobileAds.Api
             if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
         }
 
-        public void Show() { visible = true; Debug.Log("Banner ad shows"); }
-        public void Hide() { visible = false; }
+        public void Show() { Debug.Log("Banner ad shows"); }
+        public void Hide() { }
     }
 
     public class InterstitialAd

@@ -129,14 +129,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour && !c.destroyed)
                     Engine.Send(c, methodName, value);
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        /// <summary>An active object by name, or by a path of names from it down its children.</summary>
-        public static GameObject Find(string name)
-        {
-            return Engine.FindPath(name, false);
-        }
     }
 
     public class Component : Object
@@ -145,7 +137,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
         /// <summary>Called on a copy made by Instantiate, to copy state that is not a plain field.</summary>

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionZ = 8,
         FreezeRotationX = 16,
         FreezeRotationY = 32
