@@ -101,15 +101,16 @@ public class MenuTests
             Player player = Game.Get<Player>();
             player.modeUnlock[1] = 1;
             player.gold = 3000;
+            Game.Get<GameData>().OpenModeIndex = 1;
             game.Do("click StartMenu/OnePlayer", "click OnePlayerSelect/SelectLevel", "wait 0.2");
             Transform grid = game.Find("GameModeChooser/ScrollView/Grid").transform;
             Assert.Equal(11, grid.childCount);
             Assert.Equal("ADVANCED STICK", game.Text("GameModeChooser/ScrollView/Grid/1/Image/Name"));
             Assert.Equal("0/15", game.Text("GameModeChooser/ScrollView/Grid/0/Image/Stars/Label"));
             Assert.Equal(new[] { 0, 1, 2 }, Enumerable.Range(0, 3).Select(i => grid.GetChild(i).GetComponent<GameModeItem>().state));
-            Assert.Equal(0, game.Find("GameModeChooser/ScrollView").transform.localPosition.x);
-            game.Do("drag GameModeChooser/ScrollView -600");
             Assert.Equal(-512, game.Find("GameModeChooser/ScrollView").transform.localPosition.x);
+            game.Do("drag GameModeChooser/ScrollView -600");
+            Assert.Equal(-1024, game.Find("GameModeChooser/ScrollView").transform.localPosition.x);
             game.Do("click GameModeChooser/ScrollView/Grid/2");
             Assert.Null(game.Find("GameModeChooser/BuyDialog"));
             game.Do("click GameModeChooser/ScrollView/Grid/1", "click GameModeChooser/BuyDialog/No");
