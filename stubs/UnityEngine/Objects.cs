@@ -34,7 +34,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             GameObject src = original is Component c ? c.gameObject : (GameObject)original;
-            return Engine.Clone(src, original, src.transform.position);
+            return Instantiate(original, src.transform.position, Quaternion.identity);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
