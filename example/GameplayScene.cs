@@ -33,6 +33,7 @@ namespace Example
             for (int i = 0; i < 3; i++)
                 control.boosterCounts[i] = Make.Text(Make.Obj("Count", Make.Button(boosters[i], hud, g, "Use" + boosters[i] + "Booster")));
             control.boosterMessage = Make.Text(Make.Obj("Message", hud));
+            control.joystick = Make.Obj("Joystick", ui, -50, -25).transform;
 
             control.infoPanel = Make.Obj("InfoPanel", ui);
             control.infoTitle = Make.Text(Make.Obj("Title", control.infoPanel));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +15,7 @@ namespace Example
     {
         public static void Main(string[] args)
         {
-            Start(Application.persistentDataPath);
+            Start(Application.persistentDataPath, Environment.TickCount);
             string line;
             while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
                 foreach (string output in Execute(line))
@@ -22,10 +23,10 @@ namespace Example
             PlayerPrefs.Save();
         }
 
-        /// <summary>A fresh engine with saved data in dataPath, on the menu after its first frame.</summary>
-        public static void Start(string dataPath)
+        /// <summary>A fresh engine with saved data in dataPath and Random seeded with seed, on the menu after its first frame.</summary>
+        public static void Start(string dataPath, int seed = 0)
         {
-            Engine.Reset(dataPath);
+            Engine.Reset(dataPath, seed);
             Engine.RegisterScene("Menu", MenuScene.Build);
             Engine.RegisterScene("Gameplay", GameplayScene.Build);
             Engine.LoadScene("Menu");
@@ -44,11 +45,11 @@ namespace Example
                 {
                     case "show": Show(output); break;
                     case "click": Click(words[1], output); break;
-                    case "drag": Drag(words[1], float.Parse(words[2]), output); break;
+                    case "drag": Drag(words[1], float.Parse(words[2], CultureInfo.InvariantCulture), output); break;
                     case "move": Move("", words); break;
                     case "move2": Move("2", words); break;
                     case "hit": Hit(words[1], words[2], output); break;
-                    case "wait": Engine.Run(float.Parse(words[1])); return output;
+                    case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return output;
                     default: output.Add("unknown command: " + words[0]); return output;
                 }
             }
@@ -95,6 +96,7 @@ namespace Example
             }
             GameplayControl control = GameplayControl.instance;
             if (control == null) return;
+            output.Add("joystick at " + control.joystick.position);
             for (int i = 0; i < control.fighters.Count; i++)
             {
                 StickMan s = control.fighters[i];
@@ -131,8 +133,8 @@ namespace Example
 
         static void Move(string player, string[] words)
         {
-            Input.SetAxis("Horizontal" + player, float.Parse(words[1]));
-            Input.SetAxis("Vertical" + player, float.Parse(words[2]));
+            Input.SetAxis("Horizontal" + player, float.Parse(words[1], CultureInfo.InvariantCulture));
+            Input.SetAxis("Vertical" + player, float.Parse(words[2], CultureInfo.InvariantCulture));
         }
 
         /// <summary>A path, N.Part for fighter N's part, or N.left / N.right for its weapons.</summary>

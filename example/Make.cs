@@ -31,9 +31,9 @@ namespace Example
         }
 
         /// <summary>A clickable object: a BoxCollider and a UIButtonMessage sending fn to target.</summary>
-        public static GameObject Button(string name, GameObject parent, GameObject target, string fn, bool active = true)
+        public static GameObject Button(string name, GameObject parent, GameObject target, string fn)
         {
-            GameObject go = Obj(name, parent, 0, 0, active);
+            GameObject go = Obj(name, parent);
             go.AddComponent<BoxCollider>();
             UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
             msg.target = target;

@@ -28,6 +28,7 @@ public class GameplayControl : MonoBehaviour
     public Text[] goals;
     public GameObject startButton, nextLevelButton, restartButton, toLevelsPauseButton;
     public Text[] boosterCounts;
+    public Transform joystick;
 
     public List<StickMan> fighters = new List<StickMan>();
 
@@ -52,6 +53,8 @@ public class GameplayControl : MonoBehaviour
         data = FindObjectOfType<GameData>();
         player = FindObjectOfType<Player>();
         options = FindObjectOfType<GameOptions>();
+        if (!options.isLeftJoyStick)
+            joystick.localPosition = new Vector3(-joystick.localPosition.x, joystick.localPosition.y, joystick.localPosition.z);
         int spike = 0;
         switch (data.loadMode)
         {

@@ -992,9 +992,8 @@ public class MenuGame : MonoBehaviour
 	
 	void CenterOnChildItem()
 	{
-		// This centres on the last opened mode. OpenModeIndex must be a valid child index, which
-		// -1 from endless or versus is not.
-		centerChild.CenterOn(centerChild.transform.GetChild(data.OpenModeIndex));
+		// This centres on the last opened mode, or on the first when none was opened (-1 from endless or versus).
+		centerChild.CenterOn(centerChild.transform.GetChild(Mathf.Max(data.OpenModeIndex,0)));
 	}
 
 	void CreateGameModeItem(int index , Sprite spr, string modeName,Transform parent,GameObject script)

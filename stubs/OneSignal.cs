@@ -1,11 +1,11 @@
-// Stand-in for the OneSignal push service: the init chain keeps the handler; no notification ever arrives.
+// Stand-in for the OneSignal push service: the init chain takes the handler and drops it; no notification ever arrives.
 using System;
 
 public class OSNotificationOpenedResult { }
 
 public class OneSignal
 {
-    public enum LOG_LEVEL { NONE, FATAL, ERROR, WARN, INFO, DEBUG, VERBOSE }
+    public enum LOG_LEVEL { }
 
     public static OneSignal StartInit(string appId) { return new OneSignal(); }
 

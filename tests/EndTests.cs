@@ -166,6 +166,9 @@ public class EndTests
             Assert.EndsWith("-2", PlayerPrefs.GetString("PersonalInfo"));
             game.Do("click UI/EndlessPanel/MainMenu", "wait 0.6");
             Assert.Equal("(Best: 2)", game.Text("OnePlayerSelect/Endless/Best"));
+            game.Do("click OnePlayerSelect/SelectLevel", "wait 0.2");
+            Assert.Equal(0, game.Find("GameModeChooser/ScrollView").transform.localPosition.x);
+            Assert.False(game.Find("GameModeChooser/ScrollView/Grid").GetComponent<UICenterOnChild>().enabled);
             Game.Get<GameData>().loadMode = 1;
             game.Fight(1);
             game.Fighter(0).DoDie();

@@ -81,6 +81,7 @@ public class FightTests
         using (var game = new Game())
         {
             game.Fight(0);
+            Assert.Equal(-50, game.Find("UI/Joystick").transform.position.x);
             StickMan player = game.Fighter(0);
             float x = player.head.transform.position.x;
             game.Do("move 1 0", "wait 1");

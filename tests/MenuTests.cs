@@ -234,6 +234,9 @@ public class MenuTests
             game.Do("click OptionsSelect/Panel/Language/Value/NextLang", "click OptionsSelect/Back");
             game.Restart();
             Assert.Equal("1 ИГРОК", game.Text("StartMenu/OnePlayer/Label"));
+            game.Do("click StartMenu/Options", "click OptionsSelect/Panel/Joystick/Value/JoystickRight", "click OptionsSelect/Back",
+                "click StartMenu/OnePlayer", "click OnePlayerSelect/Continue", "wait 0.6");
+            Assert.Equal(50, game.Find("UI/Joystick").transform.position.x);
         }
     }
 

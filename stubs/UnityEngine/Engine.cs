@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -26,8 +25,8 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit; the host's loop ends on it.</summary>
         public static bool QuitRequested { get; internal set; }
 
-        /// <summary>A fresh engine: no objects, time 0, saved data kept in dataPath.</summary>
-        public static void Reset(string dataPath)
+        /// <summary>A fresh engine: no objects, time 0, Random seeded with seed, saved data kept in dataPath.</summary>
+        public static void Reset(string dataPath, int seed)
         {
             foreach (GameObject go in objects)
             {
@@ -40,7 +39,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             pendingScene = null;
             QuitRequested = false;
-            Random.Seed(0);
+            Random.Seed(seed);
             Input.axes.Clear();
             Physics.ignored.Clear();
             Application.persistentDataPath = dataPath;

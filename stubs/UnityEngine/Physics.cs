@@ -80,7 +80,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
         public ContactPoint[] contacts;
     }
 
@@ -123,8 +122,8 @@ namespace UnityEngine
                 || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy)
                 return false;
             var contacts = new[] { new ContactPoint { point = point } };
-            a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b, contacts = contacts });
-            b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a, contacts = contacts });
+            a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject, contacts = contacts });
+            b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject, contacts = contacts });
             return true;
         }
     }
