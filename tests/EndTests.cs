@@ -22,7 +22,7 @@ public class EndTests
             Debug.output = log.Add;
             GameplayControl control = game.Fight(0);
             game.Do("click UI/InfoPanel/Start");
-            game.Fighter(0).currentHealth = 30;
+            game.Fighter(0).currentHealth = 40;
             KillEnemies(game);
             Assert.True(control.isEndGame);
             Assert.Equal("WIN", game.Text("UI/InfoPanel/Title"));
@@ -40,6 +40,11 @@ public class EndTests
             Assert.Equal(1f, game.Find("LevelChooser/Panel/Grid/0/Star1").GetComponent<UISprite>().color.a);
             game.Do("click LevelChooser/Panel/Home", "click StartMenu/OnePlayer", "click OnePlayerSelect/Continue", "wait 0.6");
             Assert.Equal("Tom", game.Fighter(1).StickName);
+            game.Do("click UI/InfoPanel/Start", "wait 79.5");
+            KillEnemies(game);
+            Assert.Equal("80", game.Text("UI/Hud/Time/Value"));
+            Assert.Null(game.Find("UI/InfoPanel/Goal2/Star"));
+            Assert.NotNull(game.Find("UI/InfoPanel/Goal3/Star"));
         }
     }
 
@@ -55,10 +60,17 @@ public class EndTests
             KillEnemies(game);
             Assert.Equal(3, player.CheckStarMap(4));
             Assert.Equal("1.1.1", player.GetMapAchie(4));
+            Assert.Null(game.Find("UI/InfoPanel/Goal2/Star"));
+            Assert.NotNull(game.Find("UI/InfoPanel/Goal3/Star"));
             Assert.Null(game.Find("UI/InfoPanel/NextLevel"));
             Assert.Equal("CAMPAIGN\nCLASSIC STICK\nIS COMPLETED!", game.Text("UI/InfoPanel/Campaign"));
             Assert.Equal(1, player.CheckMode(1));
             Assert.Equal(-1, player.CheckStarMap(5));
+            game.Fight(0, 10, 2);
+            game.Do("click UI/InfoPanel/Start");
+            KillEnemies(game);
+            Assert.Equal("WIN", game.Text("UI/InfoPanel/Title"));
+            Assert.Equal("CAMPAIGN\nVIKING STICK\nIS COMPLETED!", game.Text("UI/InfoPanel/Campaign"));
         }
     }
 
@@ -173,6 +185,8 @@ public class EndTests
             game.Fight(1);
             game.Fighter(0).DoDie();
             Assert.Equal(2, Game.Get<Player>().BestEndless);
+            game.Restart();
+            Assert.Equal(2, Game.Get<Player>().BestEndless);
         }
     }
 
@@ -222,6 +236,7 @@ public class EndTests
             Assert.Equal("Tom", game.Fighter(1).StickName);
             game.Fight(1);
             game.Do("click UI/Hud/Pause");
+            Assert.NotNull(game.Find("UI/PausePanel/MainMenu"));
             Assert.Null(game.Find("UI/PausePanel/ToLevels"));
         }
     }

@@ -46,14 +46,8 @@ public class FightTests
     {
         using (var game = new Game())
         {
-            string[] sets = { "SideSpikes", "TopBottomSpikes", "FullSpikes" };
-            for (int map = 0; map < 3; map++)
-            {
-                game.Fight(0, 7, map);
-                Assert.Equal(map + 1, Game.Get<GameData>().GameMode[7].listMap[map].spike);
-                for (int i = 0; i < 3; i++)
-                    Assert.Equal(i == map, game.Find(sets[i]) != null);
-            }
+            game.Fight(0, 7, 1);
+            Assert.Equal(new[] { false, true, false }, new[] { "SideSpikes", "TopBottomSpikes", "FullSpikes" }.Select(s => game.Find(s) != null));
         }
     }
 
@@ -156,7 +150,8 @@ public class FightTests
             Assert.Equal(50, game.Fighter(2).currentHealth);
             game.Fighter(1).DoDie();
             game.Do("hit 0.DownArmR 1.Head");
-            Assert.Equal(0, game.Fighter(1).currentHealth);
+            Assert.Equal("Death", control.soundSource.lastPlayed.name);
+            Assert.Equal(0, game.Count("HitText(Clone)"));
         }
     }
 

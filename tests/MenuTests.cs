@@ -245,6 +245,7 @@ public class MenuTests
     {
         using (var game = new Game())
         {
+            Game.Get<Player>().StrengthBooster = 4;
             game.Do("click StartMenu/Booster");
             Assert.Equal("1000", game.Text("BoosterSelect/Panel/Gold/Label"));
             Assert.Equal("x1", game.Text("BoosterSelect/Panel/Health/Count"));
@@ -252,13 +253,16 @@ public class MenuTests
             game.Do("click BoosterSelect/Panel/Health/Buy");
             Assert.Equal("x2", game.Text("BoosterSelect/Panel/Health/Count"));
             Assert.Equal("500", game.Text("BoosterSelect/Panel/Gold/Label"));
-            Assert.Equal("500-2-1-1-0", string.Join("-", PlayerPrefs.GetString("PersonalInfo").Split('-').Skip(1)));
+            Assert.Equal("500-2-4-1-0", string.Join("-", PlayerPrefs.GetString("PersonalInfo").Split('-').Skip(1)));
             Assert.False(game.Clickable("BoosterSelect/Panel/Deadly/Buy"));
             Assert.Contains("does not take clicks", game.Do("click BoosterSelect/Panel/Deadly/Buy")[0]);
             Assert.Equal(0.5f, game.Find("BoosterSelect/Panel/Deadly/Buy").GetComponent<UISprite>().color.a);
             game.Do("click BoosterSelect/Panel/Strength/Buy");
             Assert.False(game.Clickable("BoosterSelect/Panel/Strength/Buy"));
             Assert.Equal(0, Game.Get<Player>().gold);
+            game.Restart();
+            game.Do("click StartMenu/Booster");
+            Assert.Equal(new[] { "x2", "x5", "x1" }, new[] { "Health", "Strength", "Deadly" }.Select(b => game.Text("BoosterSelect/Panel/" + b + "/Count")));
         }
     }
 

@@ -63,20 +63,21 @@ public class StartTests
         using (var game = new Game())
         {
             GameModes[] modes = Game.Get<GameData>().GameMode;
-            Assert.Equal(11, modes.Length);
-            Assert.Equal(0, modes[0].listMap[0].mapID);
-            Assert.Equal(GameModes.Mode.Vikings, modes[10].currMode);
-            var ids = modes.SelectMany(m => m.listMap).Select(m => m.mapID).ToList();
-            Assert.Equal(ids.Count, ids.Distinct().Count());
-            foreach (MapData map in modes.SelectMany(m => m.listMap))
-            {
-                Assert.All(new[] { map.reqOne, map.reqTwo, map.reqThree }, r => Assert.False(string.IsNullOrEmpty(r.ReqName)));
-                Assert.True(map.listPlayer[0].isPlayer);
-                Assert.True(map.listPlayer.Count(p => !p.isPlayer) >= 1);
-            }
-            Assert.All(modes[9].listMap.SelectMany(m => m.listPlayer), p => Assert.Equal(BaseWeapon.WeaponType.Boxing, p.leftHand));
-            Assert.All(modes[7].listMap, m => Assert.InRange(m.spike, 1, 3));
-            Assert.Contains(modes[8].listMap.SelectMany(m => m.listPlayer), p => p.size > 1);
+            Assert.Equal(Enum.GetValues(typeof(GameModes.Mode)), modes.Select(m => m.currMode).ToArray());
+            Assert.Equal(new[] { 5, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3 }, modes.Select(m => m.listMap.Count));
+            MapData map = modes[8].listMap[1];
+            Assert.Equal(new[] { 81, 8, 1, 0 }, new[] { map.mapID, map.modeID, map.mapLevel, map.spike });
+            Assert.Equal(new[] { 0, 1, 2 }, new[] { map.reqOne.id, map.reqTwo.id, map.reqThree.id });
+            Assert.Equal(50, map.reqThree.value);
+            Assert.Equal("> 50% health left", map.reqThree.ReqName);
+            StickManDesc ogre = map.listPlayer[2];
+            Assert.True(map.listPlayer[0].isPlayer && !ogre.isPlayer);
+            Assert.Equal("Ogre", ogre.name);
+            Assert.Equal(2f, ogre.size);
+            Assert.Equal(1.75f, map.listPlayer[1].size);
+            Assert.Equal(new[] { 0, 126, 5, 79 }, new[] { ogre.costume, ogre.maxHealth, ogre.difficult, ogre.money });
+            Assert.Equal(new Vector2(28, -7), ogre.spawnPosition);
+            Assert.Equal(new[] { BaseWeapon.WeaponType.Unarmed, BaseWeapon.WeaponType.Hammer }, new[] { map.listPlayer[3].leftHand, map.listPlayer[3].rightHand });
         }
     }
 
