@@ -992,7 +992,8 @@ public class MenuGame : MonoBehaviour
 	
 	void CenterOnChildItem()
 	{
-		// This centres on the last opened mode, or on the first when none was opened (-1 from endless or versus).
+		// This centres on the last opened mode, or on the first when none was opened (-1 from
+		// endless or versus).
 		centerChild.CenterOn(centerChild.transform.GetChild(Mathf.Max(data.OpenModeIndex,0)));
 	}
 

@@ -28,7 +28,7 @@ public class UIButtonMessage : MonoBehaviour
 
     void OnClick()
     {
-        (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        (target != null ? target : gameObject).SendMessage(functionName, gameObject);
     }
 }
 
@@ -64,7 +64,7 @@ public class UICenterOnChild : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f;
+    const float cellWidth = 200f;
     public bool repositionNow;
 
     /// <summary>Lays the active children out in a row, cellWidth apart.</summary>

@@ -9,8 +9,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public class Object
     {
         string m_Name;
@@ -120,7 +118,7 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour && !c.destroyed)
@@ -203,13 +201,11 @@ namespace UnityEngine
         internal bool waitFixed;
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForFixedUpdate : YieldInstruction { }
+    public class WaitForFixedUpdate { }
 }
