@@ -85,6 +85,8 @@ public class AIControl : MonoBehaviour
         System.Array.Copy(ccs11, 0, ccsAll, offset, ccs11.Length);
         offset += ccs11.Length;
         System.Array.Copy(ccs12, 0, ccsAll, offset, ccs12.Length);
+        // The spheres also find this fighter's own parts and weapons; only other colliders count.
+        ccsAll = System.Array.FindAll(ccsAll, cc => !cc.transform.IsChildOf(transform));
         // This check runs on every 120th frame. Random.Range(0, 100) returns 0..99, so difficulty
         // 4 passes on 41..99, a 59% chance. Difficulty 10 or more never passes.
         if ((Time.frameCount % 120 == 0) && Random.Range(0, 100) > difficulty * 10)
@@ -93,7 +95,7 @@ public class AIControl : MonoBehaviour
         }
         if (timeToWait > 0)
         {
-            // While waiting, the fighter moves up only when the spheres found nothing at all.
+            // While waiting, the fighter moves up only when the spheres found nothing else.
             if (ccsAll.Length == 0)
             {
                 stickMan.OnMove(Vector2.up);

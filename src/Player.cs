@@ -64,11 +64,10 @@ public class Player : MonoBehaviour {
 
 	public void UnlockAllMap(GameData data){
 		for (int i=0; i<modeUnlock.Count; i++){
-			// mapStar is cleared here, and every map is re-added with 0 stars at its modeID and
-			// level position.
+			// Maps not yet in mapStar are added with 0 stars at their modeID and level position;
+			// stars already earned stay.
 			modeUnlock[i] = 0;
 		}
-        mapStar.Clear();
         for (int i = 0; i < data.GameMode.Length; i++){
 			List<MapData> collectedListMap = data.GameMode[i].listMap;
 			for (int j = 0; j < collectedListMap.Count; j++) {

@@ -36,7 +36,7 @@ public class ShowAdmob : MonoBehaviour {
 			// Already initialized, signal an app activation App Event
 			FB.ActivateApp();
 		}
-		if (mInstance) {
+		if (mInstance && mInstance != this) {
 			Destroy (gameObject);
 			return;
 		}
@@ -56,6 +56,7 @@ public class ShowAdmob : MonoBehaviour {
     { 
     }
     public void SetAdmobGoogle () {
+    	RequestBanner ();
     	RequestInterstitial ();
 	}
 	
@@ -80,6 +81,9 @@ public class ShowAdmob : MonoBehaviour {
 
 	public void RequestInterstitial()
 	{
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		// Initialize an InterstitialAd.
 		interstitial = new InterstitialAd(interUnitID);
 		

@@ -59,6 +59,15 @@ public class FightTests
             GameplayControl control = game.Fight(1);
             Assert.False(control.isWaiting);
             Assert.Equal(new[] { "YOU", "Bob" }, control.fighters.Select(f => f.StickName));
+            // Bob, 20 above the player with nothing else near, holds his height, then drifts up in the
+            // wait that the check on frame 120 starts.
+            Transform bob = game.Fighter(1).head.transform;
+            while (Time.frameCount < 100) Engine.Frame();
+            float height = bob.position.y;
+            while (Time.frameCount < 118) Engine.Frame();
+            Assert.InRange(bob.position.y, height - 0.5f, height + 0.5f);
+            while (Time.frameCount < 175) Engine.Frame();
+            Assert.True(bob.position.y > height + 20);
             Assert.Null(game.Find("UI/TutorialPanel"));
             Application.LoadLevel("Menu");
             game.Do("wait 0.1", "click StartMenu/TwoPlayers", "click TwoPlayersVersus/Play", "wait 0.6");

@@ -58,5 +58,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Debug.Log("Interstitial ad shows");
         }
+
+        public void Destroy() { loaded = false; }
     }
 }

@@ -184,6 +184,11 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
 
+        public bool IsChildOf(Transform parent)
+        {
+            return this == parent || (parentField != null && parentField.IsChildOf(parent));
+        }
+
         public Transform GetChild(int index)
         {
             if (index < 0 || index >= children.Count)
