@@ -21,7 +21,8 @@ namespace Example
             control.deathSound = Clip("Death", 0.5f);
             GameplaySceneTextLuanguage t = Make.Obj("GameplaySceneTextLuanguage").AddComponent<GameplaySceneTextLuanguage>();
             GameObject ui = Make.Obj("UI");
-            ui.transform.localPosition = new Vector3(0, 0, -100); // drawn over the arena, out of the fighters' reach
+            // The HUD is drawn over the arena, out of the fighters' reach.
+            ui.transform.localPosition = new Vector3(0, 0, -100);
 
             GameObject hud = Make.Obj("Hud", ui);
             t.timeui = Make.Text(Make.Obj("Time", hud));
