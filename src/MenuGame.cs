@@ -43,9 +43,9 @@ public class MenuGame : MonoBehaviour
 	
 	void Start()
 	{	
-		data = FindObjectOfType<GameData>() as GameData;
-		player = FindObjectOfType<Player>() as Player;
-		options = FindObjectOfType<GameOptions>() as GameOptions;
+		data = FindObjectOfType<GameData>();
+		player = FindObjectOfType<Player>();
+		options = FindObjectOfType<GameOptions>();
 	
 		// The mode chooser's first child is the scroll view, and its first child is the grid that
 		// has UICenterOnChild.
@@ -397,48 +397,48 @@ public class MenuGame : MonoBehaviour
 			// value 5 passed here is only for display, because SetSlideData greys these sliders
 			// out.
 			SetSlideData(LW1,modelplugin.Share.languagemode.languages[WeaponNameDes[6]].getLanguage(options.getlanguage())
-				,(int)5,(int)8,false);
+				,5,8,false);
 			
 			SetSlideData(LW2,modelplugin.Share.languagemode.languages[WeaponNameDes[6]].getLanguage(options.getlanguage())
-				,(int)5,(int)8,false);
+				,5,8,false);
 			
 			SetSlideData(RW1,modelplugin.Share.languagemode.languages[WeaponNameDes[6]].getLanguage(options.getlanguage())
-				,(int)5,(int)8,false);
+				,5,8,false);
 			
 			SetSlideData(RW2,modelplugin.Share.languagemode.languages[WeaponNameDes[6]].getLanguage(options.getlanguage())
-				,(int)5,(int)8,false);
+				,5,8,false);
 			
 			SetSlideData(C1,modelplugin.Share.languagemode.languages[CostumeNameDes[0]].getLanguage(options.getlanguage())
-				,(int)-1,(int)4,false);
+				,-1,4,false);
 			
 			SetSlideData(C2,modelplugin.Share.languagemode.languages[CostumeNameDes[0]].getLanguage(options.getlanguage())
-				,(int)-1,(int)4,false);
+				,-1,4,false);
 		}
 		else
 		{
 			// Weapon and costume values start at -1 for "none", so names are looked up at value +
 			// 1. For example, weapon -1 gives "None:" and weapon 8 gives "Nunchunks:".
 			SetSlideData(LW1,modelplugin.Share.languagemode.languages[WeaponNameDes[(int)player1.leftHand+1]].getLanguage(options.getlanguage())
-				,(int)player1.leftHand,(int)8,false);
+				,(int)player1.leftHand,8,false);
 			
 			SetSlideData(LW2,modelplugin.Share.languagemode.languages[WeaponNameDes[(int)player2.leftHand+1]].getLanguage(options.getlanguage())
-				,(int)player2.leftHand,(int)8,false);
+				,(int)player2.leftHand,8,false);
 			
 			SetSlideData(RW1,modelplugin.Share.languagemode.languages[WeaponNameDes[(int)player1.rightHand+1]].getLanguage(options.getlanguage())
-				,(int)player1.rightHand,(int)8,false);
+				,(int)player1.rightHand,8,false);
 			
 			SetSlideData(RW2,modelplugin.Share.languagemode.languages[WeaponNameDes[(int)player2.rightHand+1]].getLanguage(options.getlanguage())
-				,(int)player2.rightHand,(int)8,false);
+				,(int)player2.rightHand,8,false);
 			
-			SetSlideData(C1,modelplugin.Share.languagemode.languages[CostumeNameDes[(int)(player1.costume+1)]].getLanguage(options.getlanguage())
-				,(int)player1.costume,(int)4,false);
+			SetSlideData(C1,modelplugin.Share.languagemode.languages[CostumeNameDes[player1.costume+1]].getLanguage(options.getlanguage())
+				,player1.costume,4,false);
 			
-			SetSlideData(C2,modelplugin.Share.languagemode.languages[CostumeNameDes[(int)(player2.costume+1)]].getLanguage(options.getlanguage())
-				,(int)player2.costume,(int)4,false);
+			SetSlideData(C2,modelplugin.Share.languagemode.languages[CostumeNameDes[player2.costume+1]].getLanguage(options.getlanguage())
+				,player2.costume,4,false);
 		}
 		
 		SetSlideData(AR,modelplugin.Share.languagemode.languages[ArenaNameDes[mapType+1]].getLanguage(options.getlanguage())
-			,(int)mapType,(int)3,true);
+			,mapType,3,true);
 	}
 	
 	/// <summary>
@@ -490,25 +490,25 @@ public class MenuGame : MonoBehaviour
 	}
 	void DownLeft1()
 	{
-		if(player1.leftHand > (BaseWeapon.WeaponType)(-1))
+		if(player1.leftHand > BaseWeapon.WeaponType.Unarmed)
 			player1.leftHand -= 1;
 		RefreshData();
 	}
 	void UpLeft1()
 	{
-		if(player1.leftHand < (BaseWeapon.WeaponType)(8))
+		if(player1.leftHand < BaseWeapon.WeaponType.Nunchuck)
 			player1.leftHand += 1;
 		RefreshData();
 	}
 	void DownRight1()
 	{
-		if(player1.rightHand > (BaseWeapon.WeaponType)(-1))
+		if(player1.rightHand > BaseWeapon.WeaponType.Unarmed)
 			player1.rightHand -= 1;
 		RefreshData();
 	}
 	void UpRight1()
 	{
-		if(player1.rightHand < (BaseWeapon.WeaponType)(8))
+		if(player1.rightHand < BaseWeapon.WeaponType.Nunchuck)
 			player1.rightHand += 1;
 		RefreshData();
 	}
@@ -527,25 +527,25 @@ public class MenuGame : MonoBehaviour
 	}
 	void DownLeft2()
 	{
-		if(player2.leftHand > (BaseWeapon.WeaponType)(-1))
+		if(player2.leftHand > BaseWeapon.WeaponType.Unarmed)
 			player2.leftHand -= 1;
 		RefreshData();
 	}
 	void UpLeft2()
 	{
-		if(player2.leftHand < (BaseWeapon.WeaponType)(8))
+		if(player2.leftHand < BaseWeapon.WeaponType.Nunchuck)
 			player2.leftHand += 1;
 		RefreshData();
 	}
 	void DownRight2()
 	{
-		if(player2.rightHand > (BaseWeapon.WeaponType)(-1))
+		if(player2.rightHand > BaseWeapon.WeaponType.Unarmed)
 			player2.rightHand -= 1;
 		RefreshData();
 	}
 	void UpRight2()
 	{
-		if(player2.rightHand < (BaseWeapon.WeaponType)(8))
+		if(player2.rightHand < BaseWeapon.WeaponType.Nunchuck)
 			player2.rightHand += 1;
 		RefreshData();
 	}
