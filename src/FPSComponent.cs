@@ -29,12 +29,12 @@ public class FPSComponent : MonoBehaviour
             float timeSpan = Time.realtimeSinceStartup - lastTime;
             int frameCount = Time.frameCount - lastFrameCount;
             // Frames divided by real seconds elapsed over the sampling window.
-            int targetFrameRate = Mathf.RoundToInt((float)frameCount / timeSpan);
+            int targetFrameRate = Mathf.RoundToInt(frameCount / timeSpan);
             // Skipping zero avoids dividing by zero.
             if (targetFrameRate != 0)
             {
                 // Integer division: 35 fps gives 2, 60 fps gives 1, and above 70 gives 0.
-                FramesPerSec = 70 / (targetFrameRate);
+                FramesPerSec = 70 / targetFrameRate;
             }
         }
     }

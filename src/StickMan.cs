@@ -143,7 +143,7 @@ public class StickMan : MonoBehaviour {
 		maxHealth = stickInfo.maxHealth;
 		// Health is reset here, so calling this again during a fight restores full health.
 		currentHealth = maxHealth;
-		setLifeMeshColor ((Color32) handColor);
+		setLifeMeshColor (handColor);
 	}
 
 	/// <summary>
@@ -369,7 +369,7 @@ public class StickMan : MonoBehaviour {
 		// A figure at zero health is not revived.
 		if (currentHealth > 0) {
 			currentHealth = maxHealth;
-			setLifeMeshColor ((Color32)handColor);
+			setLifeMeshColor (handColor);
 		}
 	}
 

@@ -66,7 +66,7 @@ public class StickManPart : MonoBehaviour {
 	}
 
 	void OnCollisionEnter (Collision other) {
-		bool flag = false;
+		bool isTextShown = false;
 		if (other.gameObject.tag != "StickMan")
 			return;
 		StickManPart part = other.gameObject.GetComponent<StickManPart> ();
@@ -99,11 +99,11 @@ public class StickManPart : MonoBehaviour {
 			stickman.afftergethit();
 			GameplayControl.instance.CreateParticle (GameplayControl.instance.bloodP, hitPoint, 3f);
 			GameplayControl.instance.PlayPunchSound ();
-			if (!flag) {
+			if (!isTextShown) {
 				string hitText = HitString (partName, part.partName);
 				Vector3 offsetPos = new Vector3 (Random.Range(-10, 10), Random.Range(5, 10), 0);
 				GameplayControl.instance.CreateText (hitText, Color.red, hitPoint + offsetPos, 0, 0, -1, 0f, 0f);
-				flag = true;
+				isTextShown = true;
 			}
 		}
 		if (canGetHit && part.canHit) {
@@ -111,11 +111,11 @@ public class StickManPart : MonoBehaviour {
 			stickman.afftergethit();
 			GameplayControl.instance.CreateParticle (GameplayControl.instance.bloodP, hitPoint, 3f);
 			GameplayControl.instance.PlayPunchSound ();
-			if (!flag) {
+			if (!isTextShown) {
 				string hitText = HitString (part.partName, partName);
 				Vector3 offsetPos = new Vector3 (Random.Range(-10, 10), Random.Range(5, 10), 0);
 				GameplayControl.instance.CreateText (hitText, Color.red, hitPoint + offsetPos, 0, 0, -1, 0f, 0f);
-				flag = true;
+				isTextShown = true;
 			}
 		}
 		if ((canGetHit && part.canHit) || (canHit && part.canGetHit)) {
@@ -151,9 +151,9 @@ public class StickManPart : MonoBehaviour {
 	public void SlowTime () {
 		// Quarter speed for 1/8 s of scaled time, which is half a second of real time. Each new
 		// hit restarts the timer.
-		Time.timeScale = ((float)1)/4;
+		Time.timeScale = 1f/4;
 		CancelInvoke ("NormalTime");
-		Invoke ("NormalTime", ((float)1)/8);
+		Invoke ("NormalTime", 1f/8);
 	}
 
 	void NormalTime () {

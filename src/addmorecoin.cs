@@ -10,7 +10,7 @@ public class addmorecoin : MonoBehaviour {
     public void callvisible()
     {
         // Deactivates this object. If it is already inactive, nothing changes.
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
 	// Update is called once per frame
