@@ -64,10 +64,10 @@ public class Player : MonoBehaviour {
 
 	public void UnlockAllMap(GameData data){
 		for (int i=0; i<modeUnlock.Count; i++){
-			// Maps not yet in mapStar are added with 0 stars at their modeID and level position;
-			// stars already earned stay.
 			modeUnlock[i] = 0;
 		}
+		// Maps not yet in mapStar are added with 0 stars at their modeID and level position; stars
+		// already earned stay.
         for (int i = 0; i < data.GameMode.Length; i++){
 			List<MapData> collectedListMap = data.GameMode[i].listMap;
 			for (int j = 0; j < collectedListMap.Count; j++) {
